@@ -51,20 +51,8 @@ namespace Excel2AccessAddIn
             tables.Clear();
             tableFileds.Clear();
 
-            var connectionString = "";
-            // With no password the connection string still carries an explicit empty Database
-            // Password entry. A supplied password is appended as is, so characters such as ';'
-            // inside it change how the string is parsed.
-            if (string.IsNullOrEmpty(password))
-            {
-                connectionString = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + accessFilePath + ";Jet OLEDB:Database Password=;Persist Security Info=False";
-            }
-            else
-            {
-                connectionString = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + accessFilePath + ";Jet OLEDB:Database Password=" + password;
-            }
+            var connectionString = getConnectionString(accessFilePath, password);
 
-            
             Catalog catalog = null;
             try
             {
@@ -111,14 +99,14 @@ namespace Excel2AccessAddIn
                     var res = Utils.InputBox.Show("Please supply database password.");
                     if(res.ReturnCode == DialogResult.OK)
                     {
+                        // This is assigned before the retry, so when the nested call prompts
+                        // again the password that finally opens the file is the one kept.
+                        currentPassword = res.Text;
                         // The retry calls this method again, which clears both collections first,
                         // so a failed first attempt leaves nothing behind. If the new password is
                         // wrong too, the nested call prompts again, so the user is asked until
                         // they cancel or the file opens.
                         processDB(accessFilePath, res.Text);
-                        // This is assigned after the nested call returns, whether or not that call
-                        // succeeded, because that call catches its own errors.
-                        currentPassword = res.Text;
                     }
                     else
                     {
@@ -134,6 +122,26 @@ namespace Excel2AccessAddIn
             finally
             {
             }
+        }
+
+        /// <summary>
+        /// The connection string for a database file, as AccessDBAction opens it too.
+        /// </summary>
+        internal static string getConnectionString(string accessFilePath, string password)
+        {
+            var connectionString = "";
+            // With no password the connection string still carries an explicit empty Database
+            // Password entry. A supplied password is appended as is, so characters such as ';'
+            // inside it change how the string is parsed.
+            if (string.IsNullOrEmpty(password))
+            {
+                connectionString = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + accessFilePath + ";Jet OLEDB:Database Password=;Persist Security Info=False";
+            }
+            else
+            {
+                connectionString = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + accessFilePath + ";Jet OLEDB:Database Password=" + password;
+            }
+            return connectionString;
         }
 
         /// <summary>
@@ -430,7 +438,7 @@ namespace Excel2AccessAddIn
         /// The property name is compared case-insensitively. The loop stops at the first
         /// AutoIncrement property that is true, and it returns false when no such property exists.
         /// </summary>
-        private bool isAutoIncrement(Properties properties)
+        private bool isAutoIncrement(ADOX.Properties properties)
         {
             bool ai = false;
             foreach (Property v in properties)

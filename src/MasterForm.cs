@@ -91,6 +91,9 @@ namespace Excel2AccessAddIn
             this.CurrentCellIndex = cellIndex;
             // isInitialized is true while a cell is being picked and the form is hidden.
             _isIni = true;
+            // Mono keeps the DialogResult of an earlier dialog, and with one set, hiding the form
+            // raises FormClosed, which would clear isInitialized.
+            this.DialogResult = DialogResult.None;
             this.Hide();
         }
 

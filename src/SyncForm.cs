@@ -102,14 +102,18 @@ namespace Excel2AccessAddIn
             string stUpdateQuery = LinkingSheet.Cells[startRow, 7].Text;
             bool isInsertQuery = false;
 
-            // check for the update query
+            // the prefered insert query is used where there is one, else the row's update query
             if (!String.IsNullOrEmpty(stUpdateQuery))
             {
                 stUpdateQuery = stUpdateQuery.Trim();
                 isInsertQuery = true;
             }
+            else
+            {
+                stUpdateQuery = stWorksheet;
+            }
 
-            // if there's no update query text, stop here
+            // if the row holds neither query, stop here
             if (String.IsNullOrEmpty(stUpdateQuery))
                 return lstT;
 
@@ -149,7 +153,7 @@ namespace Excel2AccessAddIn
                 string[] strCellArray = str.Split(':');
                 string sheetName = strCellArray[0].Trim();
 
-                // get only last portion of sheet name if in insert query format
+                // get only last portion of sheet name if in update query format
                 if (!isInsertQuery)
                 {
                     // For an assignment-style segment such as "A=Data", everything up to and
