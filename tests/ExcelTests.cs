@@ -57,15 +57,6 @@ namespace Excel2AccessAddIn.Tests
 
         private DataGridView Grid { get { return Ui.Get<DataGridView>(Linking, "dGrid"); } }
 
-        /// <summary>
-        /// Clicks the grid row's cell column and selects the sheet's cell, which shows the form again.
-        /// </summary>
-        private void Pick(int row, string cell, params Action[] then)
-        {
-            Ui.Run(() => Grid.Rows[row].Cells[0].Selected = true, () => MasterForm.Instance.beginToCellChooseMode(row));
-            Ui.Run(new Action[] { () => sheet.get_Range(cell).Select() }.Concat(then).ToArray());
-        }
-
         private void Import(bool preferInserts = false)
         {
             Ui.Get<CheckBox>(Linking, "chkPrefInserts").Checked = preferInserts;
@@ -112,9 +103,9 @@ namespace Excel2AccessAddIn.Tests
                 Assert.Equal("Customer - size(50) type(Var Char Unicode)", Grid[1, 1].Value);
                 Assert.Equal(System.Drawing.Color.LightGray, Grid[1, 0].Style.BackColor);
                 Assert.Equal(System.Drawing.Color.SandyBrown, Grid[1, 1].Style.BackColor);
-            }, () => MasterForm.Instance.beginToCellChooseMode(1));
+            }, () => MasterForm.Instance.beginToCellChooseMode(2));
 
-            Pick(2, "C2", () =>
+            Ui.Run(() => sheet.get_Range("C2").Select(), () =>
             {
                 Assert.Equal("Sheet1:$C$2", Grid[0, 2].Value);
                 Assert.Equal("3", Grid[0, 2].Tag);
