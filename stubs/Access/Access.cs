@@ -3,7 +3,6 @@
 // database is an SQLite 3 file reached through Mono.Data.Sqlite, and the add-in's SQL goes to it
 // as is. A database keeps its password, if it has one, in its own table MSysPassword.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.IO;
@@ -143,7 +142,7 @@ namespace ADOX
         public void let_ActiveConnection(object pVal)
         {
             Tables.Clear();
-            using (Mono.Data.Sqlite.SqliteConnection connection = ADODB.Engine.Open(Convert.ToString(pVal)))
+            using (SqliteConnection connection = ADODB.Engine.Open(Convert.ToString(pVal)))
             {
                 List<string[]> tables = new List<string[]>();
                 using (SqliteCommand command = new SqliteCommand("select name, sql from sqlite_master where type = 'table' and name not like 'sqlite%'", connection))
