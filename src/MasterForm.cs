@@ -375,7 +375,7 @@ namespace Excel2AccessAddIn
                     linkingWorkSheet.Cells[(row + 1), 3] = UpdateQuery;
                     linkingWorkSheet.Cells[(row + 1), 4] = DateTime.Now.ToString();
                     linkingWorkSheet.Cells[(row + 1), 5] = wbk.Application.UserName;
-                    linkingWorkSheet.Cells[(row + 1), 6] = password;
+                    linkingWorkSheet.Cells[(row + 1), 6] = GeneralUtil.protectPassword(password);
                     linkingWorkSheet.Cells[(row + 1), 7] = PreferedInsertQuery;
                     returnBool = true;
                 }

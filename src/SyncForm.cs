@@ -98,7 +98,7 @@ namespace Excel2AccessAddIn
             // pick the values from the Excel sheet
             string stpath = LinkingSheet.Cells[startRow, 1].Value;
             string stWorksheet = LinkingSheet.Cells[startRow, 3].Value;
-            string stTable = LinkingSheet.Cells[startRow, 6].Text;
+            string stTable = GeneralUtil.unprotectPassword(LinkingSheet.Cells[startRow, 6].Text);
             string stUpdateQuery = LinkingSheet.Cells[startRow, 7].Text;
             bool isInsertQuery = false;
 

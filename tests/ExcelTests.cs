@@ -15,7 +15,7 @@ namespace Excel2AccessAddIn.Tests
         private const string SYNC = "Synchronizing Excel -> Access";
         private readonly Ribbon ribbon = new Ribbon();
         private readonly Worksheet sheet;
-        private readonly string path = Db.Create();
+        private string path = Db.Create();
 
         /// <summary>
         /// Excel starts with the add-in loaded, and Sheet1 holds a customer in B2 and a quantity in C2.
@@ -65,10 +65,11 @@ namespace Excel2AccessAddIn.Tests
 
         /// <summary>
         /// Links B2 to Customer and C2 to Quantity and imports: the box that says how it went closes.
+        /// A database with a password is given it when it asks.
         /// </summary>
-        private void LinkAndImport(bool preferInserts, string box)
+        private void LinkAndImport(bool preferInserts, string box, string password = null)
         {
-            Ui.Run(Link, Choose, () => MasterForm.Instance.beginToCellChooseMode(1));
+            Ui.Run(Link, Choose, () => { if (password != null) Ui.Answer(password); }, () => MasterForm.Instance.beginToCellChooseMode(1));
             Ui.Run(() => sheet.get_Range("B2").Select(), () => MasterForm.Instance.beginToCellChooseMode(2));
             Ui.Run(() => sheet.get_Range("C2").Select(), () => Import(preferInserts), () => Ui.Close(box), () => { if (Linking.Visible) Dismiss(); });
         }
@@ -129,6 +130,19 @@ namespace Excel2AccessAddIn.Tests
             Assert.Equal(Environment.UserName, LinkingSheet.Cells[2, 5].Value);
             Assert.Equal("", LinkingSheet.Cells[2, 7].Text);
             Assert.Equal(1, GeneralUtil.getLinkingCount(sheet.Parent));
+        }
+
+        [Fact]
+        public void Import_keeps_the_database_password_encrypted_and_Sync_opens_the_database_with_it()
+        {
+            File.Delete(path);
+            path = Db.Create("secret");
+            LinkAndImport(false, "Success", "secret");
+            Assert.DoesNotContain("secret", (string)LinkingSheet.Cells[2, 6].Text);
+
+            sheet.Cells[2, 2] = "Bob";
+            Ui.Run(Sync, () => Ui.Get<Button>(Ui.Form(SYNC), "btnClose").PerformClick(), () => Ui.Close("Update Done !"), () => Ui.Close(SYNC));
+            Assert.Equal(new[] { "1|Bob|3" }, Db.Orders(path));
         }
 
         [Fact]

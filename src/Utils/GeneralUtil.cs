@@ -1,5 +1,7 @@
 using Microsoft.Office.Interop.Excel;
 using System;
+using System.Security.Cryptography;
+using System.Text;
 using Workbook = Microsoft.Office.Interop.Excel.Workbook;
 using System.Windows.Forms;
 
@@ -71,6 +73,31 @@ namespace Excel2AccessAddIn.Utils
             }
             catch { }
             return count;
+        }
+
+        /// <summary>
+        /// The database password as the linking sheet keeps it: encrypted for the current Windows
+        /// user, or empty where the database has none.
+        /// </summary>
+        internal static string protectPassword(string password)
+        {
+            if (string.IsNullOrEmpty(password))
+                return "";
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null, DataProtectionScope.CurrentUser));
+        }
+
+        /// <summary>
+        /// The password that protectPassword kept. An entry that is not one, such as the plain
+        /// password of a sheet written before, is read as it stands.
+        /// </summary>
+        internal static string unprotectPassword(string stored)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(stored), null, DataProtectionScope.CurrentUser));
+            }
+            catch (FormatException) { return stored; }
+            catch (CryptographicException) { return stored; }
         }
 
     }
