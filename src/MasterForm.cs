@@ -415,6 +415,8 @@ namespace Excel2AccessAddIn
             foreach (DataGridViewCell cell in dGrid.SelectedCells)
             {
                 cell.Value = UNLINKED_CELL_TEXT;
+                // The captured value goes too, so the required check sees the column as unlinked.
+                if (cell.ColumnIndex == 0) cell.Tag = null;
             }
         }
 
