@@ -20,7 +20,7 @@ namespace Excel2AccessAddIn
         /// </summary>
         private static readonly AccessManager instance = new AccessManager();
         private List<string> tables;
-        private Dictionary<string, List<SimpleFieldInfo>> tableFileds;
+        private Dictionary<string, List<SimpleFieldInfo>> tableFields;
 
         private string currentPasswordValue;
         public string currentPassword
@@ -41,7 +41,7 @@ namespace Excel2AccessAddIn
         private AccessManager()
         {
             tables = new List<string>();
-            tableFileds = new Dictionary<string, List<SimpleFieldInfo>>();
+            tableFields = new Dictionary<string, List<SimpleFieldInfo>>();
         }
 
         public void processDB(string accessFilePath , string password= "")
@@ -49,7 +49,7 @@ namespace Excel2AccessAddIn
             // Both collections are reset on every call so that loading another file, or retrying
             // after a password prompt, never mixes in tables from an earlier attempt.
             tables.Clear();
-            tableFileds.Clear();
+            tableFields.Clear();
 
             var connectionString = getConnectionString(accessFilePath, password);
 
@@ -78,7 +78,7 @@ namespace Excel2AccessAddIn
 
                         // Dictionary.Add throws on a repeated key, which would end the scan
                         // through the catch block below with only the tables read so far.
-                        tableFileds.Add(tableName, item);
+                        tableFields.Add(tableName, item);
                     }
                 }
 
@@ -473,9 +473,9 @@ namespace Excel2AccessAddIn
         public List<SimpleFieldInfo> getTableFields(string TableName)
         {
 
-            if (tableFileds.ContainsKey(TableName))
+            if (tableFields.ContainsKey(TableName))
             {
-                return tableFileds[TableName];
+                return tableFields[TableName];
             }
             else
             {
@@ -507,7 +507,7 @@ namespace Excel2AccessAddIn
         /// </summary>
         public void Dispose()
         {
-            tableFileds.Clear();
+            tableFields.Clear();
             tables.Clear();
         }
 
