@@ -32,7 +32,7 @@ namespace Excel2AccessAddIn
             databasePaths = getDatabasePaths();
         }
 
-        private void clearDbPAths()
+        private void clearDbPaths()
         {
             Excel2AccessAddIn.Properties.Settings.Default.DBPATHS = "";
             Excel2AccessAddIn.Properties.Settings.Default.Save();
@@ -68,7 +68,7 @@ namespace Excel2AccessAddIn
         /// <summary>
         /// Browse Access database 
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void btnBrowse_Click(object sender, EventArgs e)
         {
             if (ofd.ShowDialog() != DialogResult.Cancel)
             {
@@ -207,7 +207,7 @@ namespace Excel2AccessAddIn
             cmbAccessPath.Items.AddRange(getDatabasePaths().ToArray());
         }
 
-        private void btnLinking_Click_1(object sender, EventArgs e)
+        private void btnLinking_Click(object sender, EventArgs e)
         {
             // A workbook that already holds five or more linking entries gets the DemoForm
             // instead, and nothing is inserted or linked.
@@ -440,8 +440,8 @@ namespace Excel2AccessAddIn
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.ComboBox cmbTables;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Label lblTable;
+        private System.Windows.Forms.Button btnBrowse;
         private System.Windows.Forms.ComboBox cmbAccessPath;
         private System.Windows.Forms.Label lblAccess;
         private System.Windows.Forms.OpenFileDialog ofd;
@@ -474,8 +474,8 @@ namespace Excel2AccessAddIn
             this.btnShow = new System.Windows.Forms.Button();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.cmbTables = new System.Windows.Forms.ComboBox();
-            this.label1 = new System.Windows.Forms.Label();
-            this.button1 = new System.Windows.Forms.Button();
+            this.lblTable = new System.Windows.Forms.Label();
+            this.btnBrowse = new System.Windows.Forms.Button();
             this.cmbAccessPath = new System.Windows.Forms.ComboBox();
             this.lblAccess = new System.Windows.Forms.Label();
             this.dGrid = new System.Windows.Forms.DataGridView();
@@ -504,8 +504,8 @@ namespace Excel2AccessAddIn
             this.splitContainer1.Panel1.Controls.Add(this.btnShow);
             this.splitContainer1.Panel1.Controls.Add(this.pictureBox1);
             this.splitContainer1.Panel1.Controls.Add(this.cmbTables);
-            this.splitContainer1.Panel1.Controls.Add(this.label1);
-            this.splitContainer1.Panel1.Controls.Add(this.button1);
+            this.splitContainer1.Panel1.Controls.Add(this.lblTable);
+            this.splitContainer1.Panel1.Controls.Add(this.btnBrowse);
             this.splitContainer1.Panel1.Controls.Add(this.cmbAccessPath);
             this.splitContainer1.Panel1.Controls.Add(this.lblAccess);
             this.splitContainer1.Panel1MinSize = 10;
@@ -551,26 +551,26 @@ namespace Excel2AccessAddIn
             this.cmbTables.TabIndex = 4;
             this.cmbTables.SelectedIndexChanged += new System.EventHandler(this.cmbTables_SelectedIndexChanged);
             // 
-            // label1
+            // lblTable
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(102, 45);
-            this.label1.Margin = new System.Windows.Forms.Padding(10);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(75, 13);
-            this.label1.TabIndex = 3;
-            this.label1.Text = "Access Table:";
+            this.lblTable.AutoSize = true;
+            this.lblTable.Location = new System.Drawing.Point(102, 45);
+            this.lblTable.Margin = new System.Windows.Forms.Padding(10);
+            this.lblTable.Name = "lblTable";
+            this.lblTable.Size = new System.Drawing.Size(75, 13);
+            this.lblTable.TabIndex = 3;
+            this.lblTable.Text = "Access Table:";
             // 
-            // button1
+            // btnBrowse
             // 
-            this.button1.Location = new System.Drawing.Point(984, 7);
-            this.button1.Margin = new System.Windows.Forms.Padding(10);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 2;
-            this.button1.Text = "Browse";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnBrowse.Location = new System.Drawing.Point(984, 7);
+            this.btnBrowse.Margin = new System.Windows.Forms.Padding(10);
+            this.btnBrowse.Name = "btnBrowse";
+            this.btnBrowse.Size = new System.Drawing.Size(75, 23);
+            this.btnBrowse.TabIndex = 2;
+            this.btnBrowse.Text = "Browse";
+            this.btnBrowse.UseVisualStyleBackColor = true;
+            this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
             // 
             // cmbAccessPath
             // 
@@ -663,7 +663,7 @@ namespace Excel2AccessAddIn
             this.btnLinking.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.btnLinking.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
             this.btnLinking.UseVisualStyleBackColor = true;
-            this.btnLinking.Click += new System.EventHandler(this.btnLinking_Click_1);
+            this.btnLinking.Click += new System.EventHandler(this.btnLinking_Click);
             // 
             // ofd
             // 
