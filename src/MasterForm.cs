@@ -211,15 +211,15 @@ namespace Excel2AccessAddIn
         {
             // A workbook that already holds five or more linking entries gets the DemoForm
             // instead, and nothing is inserted or linked.
-            if (Excel2AccessAddIn.Utils.GeneralUtil.getLinkingCount(ActiveWorkbook) >= 5)
+            if (GeneralUtil.getLinkingCount(ActiveWorkbook) >= 5)
             {
                 DemoForm form = new DemoForm();
                 form.ShowDialog();
                 return;
             }
 
-            StringBuilder updateAND = new StringBuilder();
-            StringBuilder updateOr = new StringBuilder();
+            StringBuilder insertQuery = new StringBuilder();
+            StringBuilder linkInsertQuery = new StringBuilder();
             StringBuilder linkQuery = new StringBuilder();
            
 
@@ -229,16 +229,16 @@ namespace Excel2AccessAddIn
                 // passed on and written to the linking sheet.
                 string TableName = "[" + cmbTables.SelectedItem.ToString() + "]";
                 string DbPath = cmbAccessPath.Text;
-                updateAND.Append("insert into " + TableName + " ");
-                updateOr.Append("insert into " + TableName + " ");
+                insertQuery.Append("insert into " + TableName + " ");
+                linkInsertQuery.Append("insert into " + TableName + " ");
                 linkQuery.Append("update " + TableName + " Set");
                 string columns = "";
                 string vals = "";
                 string whereStatement = "";
-                string vals2 = "";
+                string linkVals = "";
                 // This counts the columns linked so far. The first one (index 0) gets no leading
                 // separator in each of the lists built below.
-                int CalculatedIndex = 0;
+                int linkedCount = 0;
                 string autoIncrement = "";
                 for (int rowIdx = 0; rowIdx <= dGrid.Rows.Count - 1; rowIdx++)
                 {
@@ -246,46 +246,46 @@ namespace Excel2AccessAddIn
                     // If the table has several auto-increment columns, the last one in grid order
                     // wins.
                     if (finfo.AutoIncrement == true) autoIncrement = finfo.Name; //last one in column order
-                    string tmpval = finfo.Name;
+                    string columnName = finfo.Name;
                     // A required column blocks the insert unless a cell value has been captured in
                     // its Tag. Auto-increment columns are exempt because Access fills them itself.
                     if (finfo.Required == true && dGrid[0, rowIdx].Tag == null && !finfo.AutoIncrement)
                     {
-                        MessageBox.Show("Access table column  " + tmpval + " is required and non empty Excell cell must be chosen for it!", "Stop", MessageBoxButtons.OK, MessageBoxIcon.Error); return;
+                        MessageBox.Show("Access table column  " + columnName + " is required and non empty Excell cell must be chosen for it!", "Stop", MessageBoxButtons.OK, MessageBoxIcon.Error); return;
                     }
                     // Only rows with a chosen address, a captured value and no auto-increment take
                     // part in the column and value lists.
                     if (!dGrid[0, rowIdx].Value.Equals(UNLINKED_CELL_TEXT) && !finfo.AutoIncrement && dGrid[0, rowIdx].Tag != null)
                     {
-                        tmpval = "[" + tmpval + "]";
+                        columnName = "[" + columnName + "]";
 
                         // The update text stores each linked cell's address between '|' marks
                         // instead of its value, so the saved entry points at cells rather than at
                         // today's data. For example, two links give "update [T] Set|[Name]=$A$1|,
                         // |[Qty]=$B$2|".
-                        linkQuery.Append( (CalculatedIndex != 0) ? ", |" + tmpval + "=" + dGrid[0, rowIdx].Value + "|" : "|" + tmpval + "=" + dGrid[0, rowIdx].Value + "|");
+                        linkQuery.Append( (linkedCount != 0) ? ", |" + columnName + "=" + dGrid[0, rowIdx].Value + "|" : "|" + columnName + "=" + dGrid[0, rowIdx].Value + "|");
 
                         // The fallback WHERE clause matches on every linked column's current
                         // value, joined with AND. It is used only when no auto-increment key comes
                         // back from the insert.
-                        whereStatement += (CalculatedIndex == 0) ? tmpval + "=" + getItemValueString(dGrid[0, rowIdx].Tag, finfo) : " AND " + tmpval + "=" + getItemValueString(dGrid[0, rowIdx].Tag, finfo);
-                        columns += (CalculatedIndex == 0) ? tmpval : ", " + tmpval;
-                        vals += (CalculatedIndex == 0) ? getItemValueString(dGrid[0, rowIdx].Tag, finfo) : ", " + getItemValueString(dGrid[0, rowIdx].Tag, finfo);
+                        whereStatement += (linkedCount == 0) ? columnName + "=" + getItemValueString(dGrid[0, rowIdx].Tag, finfo) : " AND " + columnName + "=" + getItemValueString(dGrid[0, rowIdx].Tag, finfo);
+                        columns += (linkedCount == 0) ? columnName : ", " + columnName;
+                        vals += (linkedCount == 0) ? getItemValueString(dGrid[0, rowIdx].Tag, finfo) : ", " + getItemValueString(dGrid[0, rowIdx].Tag, finfo);
                         // This is the same address form, used as the VALUES list of the preferred
                         // insert query, e.g. "|$A$1|, |$B$2|".
-                        vals2 += (CalculatedIndex == 0) ? "|" + dGrid[0, rowIdx].Value + "|" : ", |" + dGrid[0, rowIdx].Value + "|";
-                        CalculatedIndex++;
+                        linkVals += (linkedCount == 0) ? "|" + dGrid[0, rowIdx].Value + "|" : ", |" + dGrid[0, rowIdx].Value + "|";
+                        linkedCount++;
                     }
                 }
 
 
-                updateAND.Append(" (" + columns + ") Values (" + vals + ")");
-                updateOr.Append(" (" + columns + ") Values (" + vals2 + ")");
-                long insertIdx = AccessDBAction.executeQuery(DbPath, updateAND.ToString(), autoIncrement, TableName, false, AccessManager.Instance.currentPassword);
+                insertQuery.Append(" (" + columns + ") Values (" + vals + ")");
+                linkInsertQuery.Append(" (" + columns + ") Values (" + linkVals + ")");
+                long insertIdx = AccessDBAction.executeQuery(DbPath, insertQuery.ToString(), autoIncrement, TableName, false, AccessManager.Instance.currentPassword);
                 String preferedInsertQuery = "";
                 if (chkPrefInserts.Checked == true)
                 {
-                    preferedInsertQuery = updateOr.ToString();
+                    preferedInsertQuery = linkInsertQuery.ToString();
                 }
                 // On -2, execution stops before a linking entry is written and before DialogResult
                 // is set, so the dialog stays open.
@@ -308,8 +308,7 @@ namespace Excel2AccessAddIn
 
                 // This is cleared before the sheet is written, while the dialog is still showing.
                 isInitialized = false;
-                bool Success = writeLinkingEntry(linkQueryString , TableName, DbPath, this.ActiveWorkbook, preferedInsertQuery, AccessManager.Instance.currentPassword);
-                if (Success == true)
+                if (writeLinkingEntry(linkQueryString , TableName, DbPath, this.ActiveWorkbook, preferedInsertQuery, AccessManager.Instance.currentPassword))
                 {
                 MessageBox.Show("Insert of data  and linking of Excel cells to Access columns has been done successfully!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -345,7 +344,7 @@ namespace Excel2AccessAddIn
                     wbk.Application.ScreenUpdating = false;
                     wbk.Application.EnableEvents = false;
 
-                    linkingWorkSheet = Excel2AccessAddIn.Utils.GeneralUtil.getLinkingSheet(wbk);
+                    linkingWorkSheet = GeneralUtil.getLinkingSheet(wbk);
 
                     // The sheet is created on first use, under the fixed name that getLinkingSheet
                     // is given the workbook to look for.
@@ -428,7 +427,7 @@ namespace Excel2AccessAddIn
 
         private void btnShow_Click(object sender, EventArgs e)
         {
-            Worksheet linkingWorkSheet = Excel2AccessAddIn.Utils.GeneralUtil.getLinkingSheet(ActiveWorkbook);
+            Worksheet linkingWorkSheet = GeneralUtil.getLinkingSheet(ActiveWorkbook);
             if (linkingWorkSheet != null)
             {
                 linkingWorkSheet.Visible = XlSheetVisibility.xlSheetVisible;
