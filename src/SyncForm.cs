@@ -10,7 +10,7 @@ namespace Excel2AccessAddIn
 {
     public partial class SyncForm : Form
     {
-        private Workbook p;
+        private Workbook syncWorkbook;
         List<string[]> queries = null;
 
         public const string START = "Start";
@@ -20,8 +20,8 @@ namespace Excel2AccessAddIn
         #region Properties
         public Workbook SyncWorkbook
         {
-            get { return p; }
-            set{p = value;}
+            get { return syncWorkbook; }
+            set{syncWorkbook = value;}
         }
 
         #endregion
@@ -61,9 +61,8 @@ namespace Excel2AccessAddIn
             }
 
             // prepare the queries
-            List<string[]> lstUpdatequeries = getUpdateQueries(LinkingSheet, 2);
-            queries = lstUpdatequeries;
-            int total = lstUpdatequeries.Count;
+            queries = getUpdateQueries(LinkingSheet, 2);
+            int total = queries.Count;
             lstInfo.Items.Add("Found " + total + " linkings for sync to MS Access.");
             lblInfo.Text = "Found " + total + " items to sync.";
 
@@ -90,45 +89,45 @@ namespace Excel2AccessAddIn
         /// <returns></returns>
         private List<string[]> getUpdateQueries(Worksheet LinkingSheet, int startRow)
         {
-            List<string[]> lstT = new List<string[]>();
+            List<string[]> lstQueries = new List<string[]>();
 
             if(startRow < 1)
-                return lstT;
+                return lstQueries;
 
             // pick the values from the Excel sheet
             string stpath = LinkingSheet.Cells[startRow, 1].Value;
-            string stWorksheet = LinkingSheet.Cells[startRow, 3].Value;
-            string stTable = GeneralUtil.unprotectPassword(LinkingSheet.Cells[startRow, 6].Text);
-            string stUpdateQuery = LinkingSheet.Cells[startRow, 7].Text;
+            string stUpdateQuery = LinkingSheet.Cells[startRow, 3].Value;
+            string stPassword = GeneralUtil.unprotectPassword(LinkingSheet.Cells[startRow, 6].Text);
+            string stQuery = LinkingSheet.Cells[startRow, 7].Text;
             bool isInsertQuery = false;
 
             // the prefered insert query is used where there is one, else the row's update query
-            if (!String.IsNullOrEmpty(stUpdateQuery))
+            if (!String.IsNullOrEmpty(stQuery))
             {
-                stUpdateQuery = stUpdateQuery.Trim();
+                stQuery = stQuery.Trim();
                 isInsertQuery = true;
             }
             else
             {
-                stUpdateQuery = stWorksheet;
+                stQuery = stUpdateQuery;
             }
 
             // if the row holds neither query, stop here
-            if (String.IsNullOrEmpty(stUpdateQuery))
-                return lstT;
+            if (String.IsNullOrEmpty(stQuery))
+                return lstQueries;
 
             // The query text is rewritten in place: each "Sheet:Cell" token between pipes becomes
             // the quoted cell text, so a query like "UPDATE T SET A=|Data:B2|" becomes "UPDATE T
             // SET A='x'".
-            stUpdateQuery = replacePlaceholderwithValues(stUpdateQuery,isInsertQuery);
+            stQuery = replacePlaceholderwithValues(stQuery,isInsertQuery);
 
             // add create the query string
-            lstT.Add(new string[] { stpath, stUpdateQuery, stTable.Trim()});
+            lstQueries.Add(new string[] { stpath, stQuery, stPassword.Trim()});
 
             // add the other rows as well
-            lstT.InsertRange(lstT.Count, getUpdateQueries(LinkingSheet, startRow + 1));
+            lstQueries.InsertRange(lstQueries.Count, getUpdateQueries(LinkingSheet, startRow + 1));
 
-            return lstT;
+            return lstQueries;
         }
 
 
@@ -140,7 +139,7 @@ namespace Excel2AccessAddIn
         /// <returns></returns>
         private string replacePlaceholderwithValues(string uQuery, bool isInsertQuery = false)
         {
-            string tf = uQuery;
+            string filledQuery = uQuery;
             string[] arrSplit = uQuery.Split('|');
 
             foreach (string str in arrSplit)
@@ -165,11 +164,11 @@ namespace Excel2AccessAddIn
                 string sheetCell = strCellArray[1].Trim();
 
                 // replace the placeholder with the value
-                tf = replacePlaceholder(sheetName + ":" + sheetCell, tf, getCellValueFromSheet(sheetName, sheetCell));
+                filledQuery = replacePlaceholder(sheetName + ":" + sheetCell, filledQuery, getCellValueFromSheet(sheetName, sheetCell));
             }
 
             // remove all the pipes in the qery
-            return tf.Replace("|","");
+            return filledQuery.Replace("|","");
         }
 
         /// <summary>
