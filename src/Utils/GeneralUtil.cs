@@ -31,7 +31,7 @@ namespace Excel2AccessAddIn.Utils
                 {
                     // The name must match exactly and is case-sensitive, unlike
                     // getWorksheetByName.
-                    if (item.Name.Equals("Excel2Access_Linking"))
+                    if (item.Name.Equals(MasterForm.LINKING_SHEET_NAME))
                     {
                         sheet = item;
                         break;
@@ -41,10 +41,10 @@ namespace Excel2AccessAddIn.Utils
             return sheet;
         }
 
-        internal static Worksheet getWorksheetByName(Workbook SyncWorkbook, string sheetName)
+        internal static Worksheet getWorksheetByName(Workbook workbook, string sheetName)
         {
             Worksheet sheet = null;
-            foreach (Worksheet item in SyncWorkbook.Worksheets)
+            foreach (Worksheet item in workbook.Worksheets)
             {
                 // Compares lower-cased names, so "Data" matches "DATA". Returns null when no sheet
                 // matches.
