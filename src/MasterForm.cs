@@ -195,7 +195,6 @@ namespace Excel2AccessAddIn
             btnLinking.Enabled = false;
             dGrid.Rows.Clear();
             cmbTables.Items.Clear();
-            cmbTables.Items.Clear();
             cmbTables.Text = "";
             cmbTables.SelectedText = "";
             isInitialized = true;
