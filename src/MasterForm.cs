@@ -21,14 +21,14 @@ namespace Excel2AccessAddIn
         private static readonly string UNLINKED_CELL_TEXT = "Click to choose excel cell";
         private static readonly string AUTO_INCREMENT_TEXT = "Auto Increment";
         private int CurrentCellIndex;
-        AccessManager am = null;
-        bool _isIni;
+        AccessManager accessManager = null;
+        bool _isInitialized;
         List<string> databasePaths;
 
         public MasterForm()
         {
             InitializeComponent();
-            am = AccessManager.Instance;
+            accessManager = AccessManager.Instance;
             databasePaths = getDatabasePaths();
         }
 
@@ -90,7 +90,7 @@ namespace Excel2AccessAddIn
         {
             this.CurrentCellIndex = cellIndex;
             // isInitialized is true while a cell is being picked and the form is hidden.
-            _isIni = true;
+            _isInitialized = true;
             // Mono keeps the DialogResult of an earlier dialog, and with one set, hiding the form
             // raises FormClosed, which would clear isInitialized.
             this.DialogResult = DialogResult.None;
@@ -108,12 +108,12 @@ namespace Excel2AccessAddIn
             // Tag keeps the cell value captured at pick time. The required check and the generated
             // values read this Tag, not the address text.
             this.dGrid[0, CurrentCellIndex].Tag = Value;
-            _isIni = false;
+            _isInitialized = false;
             // The form was hidden while a cell was picked, so it is shown modally again here.
             base.ShowDialog();
         }
 
-        public bool isInitialized { get { return _isIni; } set { _isIni = value; } }
+        public bool isInitialized { get { return _isInitialized; } set { _isInitialized = value; } }
 
         /// <summary>
         /// Table Name choose event  - gets table column information
@@ -122,7 +122,7 @@ namespace Excel2AccessAddIn
         {
             // The grid gets one row per field. Column 0 holds the chosen Excel address, and column
             // 1 holds the field text with its SimpleFieldInfo in Tag.
-            List<SimpleFieldInfo> infos = am.getTableFields(cmbTables.Text);
+            List<SimpleFieldInfo> infos = accessManager.getTableFields(cmbTables.Text);
             int gridRow = 0;
             dGrid.Rows.Clear();
             foreach (SimpleFieldInfo finfo in infos)
@@ -161,13 +161,13 @@ namespace Excel2AccessAddIn
                     return;
                 }
                 dGrid.Rows.Clear();
-                // The table list is refilled from am.DatabaseTables after processDB has been
-                // called for this path.
-                am.processDB(tmpPath, "");
+                // The table list is refilled from accessManager.DatabaseTables after processDB has
+                // been called for this path.
+                accessManager.processDB(tmpPath, "");
                     cmbTables.Items.Clear();
                     cmbTables.Text = "";
                     cmbTables.SelectedText = "";
-                foreach (string dbTable in am.DatabaseTables)
+                foreach (string dbTable in accessManager.DatabaseTables)
                 {
                     cmbTables.Items.Add(dbTable);
                 }
